@@ -1,0 +1,16 @@
+/*
+ * When the object starts, sets its AudioSource volume from the saved soundsVolume; PlayerPrefs
+ * returns 0 if the key is missing.
+ */
+using UnityEngine;
+
+public class BallExpSound : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        AudioSource souce = GetComponent<AudioSource>();
+        souce.volume = PlayerPrefs.GetFloat("soundsVolume");
+    }
+
+}

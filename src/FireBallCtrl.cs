@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class FireBallCtrl : MonoBehaviour
+{
+    void OnParticleCollision(GameObject other)
+    {
+        if (other.tag == "Player" && BallContact.fireballsKill == false && GameContinue.armor == false)
+        {
+            other.GetComponent<BallContact>().Lose();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LMWindTrap : MonoBehaviour
+{
+    [SerializeField]
+    public float windForce;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+public class PropellerForce : MonoBehaviour
+{
+    public float windForce;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+public class WindFlowManager : MonoBehaviour
+{
+    [SerializeField] public int windFlowDirection;
+}
