@@ -79,6 +79,7 @@ public class BallonsManager : MonoBehaviour
 
     void Awake()
     {
+        BoughtCheck();
         VideoReward = false;
         clockBallAdsWatchCount = PlayerPrefs.GetInt("clockBallAdsWatchCount");
         cloudBallAdsWatchCount = PlayerPrefs.GetInt("cloudBallAdsWatchCount");

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-public class LMWindTrap : MonoBehaviour
+public class LMWindTrap : PropellerForce
 {
-    [SerializeField]
-    public float windForce;
 }

@@ -1,0 +1,4 @@
+public class LevelSystem
+{
+    public static int LevelNum;
+}

@@ -1,0 +1,7 @@
+public class SnapScrollingShopLocations : SnapScrollingShopInstuments
+{
+    public int selectedLocID
+    {
+        get { return selectedInstID; }
+    }
+}
