@@ -119,10 +119,10 @@ public class PresentTimeSystem : MonoBehaviour
             // Display minutes
             if (seconds < 0)
             {
-                // When seconds run below zero, one minute is borrowed and seconds restart at 59.
-                // The same carry moves from minutes to hours below.
+                // When seconds run below zero, one minute is borrowed and adds 60 seconds, keeping
+                // the overshoot. The same carry moves from minutes to hours below.
                 minutes--;
-                seconds = 59;
+                seconds += 60;
             }
             if (minutes < 10)
             {
@@ -136,7 +136,7 @@ public class PresentTimeSystem : MonoBehaviour
             if (minutes < 0)
             {
                 hours--;
-                minutes = 59;
+                minutes += 60;
             }
             if (hours < 10 && hours > 0)
             {
