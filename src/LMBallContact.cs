@@ -27,6 +27,7 @@ public class LMBallContact : MonoBehaviour
         if (other.gameObject.tag == "Finish")
         {
             LMBallController.CanMove = 0;
+            AddPropeller.showLevel = false;
             winScript.StartCoroutine(winScript.ShowWinPanel());
         }
         if (other.gameObject.tag == "NeedleEdge" || other.gameObject.tag == "FireBall")

@@ -30,7 +30,7 @@ public class WinScript : MonoBehaviour
         yield return new WaitForSeconds(1.1f);
         WinPanel.SetActive(true);
         LMBallController.CanMove = 0;
-        if (LevelSystem.LevelNum == LevelsManager.UnlockedLevels - 1 && LevelsManager.NewLevel[LevelSystem.LevelNum + 1] == 0)
+        if (LevelSystem.LevelNum == LevelsManager.UnlockedLevels - 1 && LevelSystem.LevelNum + 1 < LevelsManager.NewLevel.Length && LevelsManager.NewLevel[LevelSystem.LevelNum + 1] == 0)
         {
             LevelsManager.UnlockedLevels++;
             PlayerPrefs.SetInt("UnlockedLevels", LevelsManager.UnlockedLevels);
