@@ -199,15 +199,17 @@ public class LevelTests : GameTest
         Assert.Equal(2, LevelsManager.UnlockedLevels);
     }
 
-    [Fact]
-    public void WinningAnOlderLevelAgainUnlocksNothing()
+    [Theory]
+    [InlineData(0, 3)]
+    [InlineData(14, 15)]
+    public void WinningAnOlderOrTheLastLevelUnlocksNothing(int level, int unlocked)
     {
-        PlayerPrefs.SetInt("UnlockedLevels", 3);
+        PlayerPrefs.SetInt("UnlockedLevels", unlocked);
         Run("scene Menu");
-        Open(0);
+        Open(level);
         Run("press 560 700", "release", "wait 7");
         Assert.True(Win.WinPanel.activeSelf);
-        Assert.Equal(3, PlayerPrefs.GetInt("UnlockedLevels"));
-        Assert.Equal(1, PlayerPrefs.GetInt("LevStars0"));
+        Assert.Equal(unlocked, PlayerPrefs.GetInt("UnlockedLevels"));
+        Assert.Equal(1, PlayerPrefs.GetInt("LevStars" + level));
     }
 }
