@@ -365,9 +365,9 @@ public class MenuTests : GameTest
     [Fact]
     public void M8_CountdownGoesOnAcrossARestartLessTheTimeClosed()
     {
-        Do("wait 65", "quit");
+        Assert.Contains("TimeText: 07:58:55", Do("wait 64.5", "show", "quit"));
         float left = PlayerPrefs.GetFloat("timer");
-        Assert.InRange(left, 28733, 28737);
+        Assert.InRange(left, 28734, 28739);
         PlayerPrefs.SetString("LastSession", DateTime.Now.AddHours(-1).ToString());
         Restart();
 
