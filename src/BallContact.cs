@@ -272,6 +272,9 @@ public class BallContact : MonoBehaviour
     public void Lose()
     {
         LoseScript.lose = true;
+        // A drain in progress ends with the run, so a continued run doesn't start mid-drain.
+        LoseTimerGO = false;
+        LoseTimer = 0;
         healthLine.fillAmount = 0;
         GameObject InsParticle = Instantiate(BallEmissionParticle, this.transform.position, Quaternion.identity);
         InsParticle.GetComponent<AudioSource>().Play();

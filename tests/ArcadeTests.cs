@@ -127,7 +127,7 @@ public class ArcadeTests : GameTest
         Put(Traps.BirdPrefab, Vector3.zero);
         string shown = Run("release", "wait 3", "show");
         Assert.Contains("LoseScoreText: your score: 2\\nbest score: 2", shown);
-        Assert.DoesNotContain("Score: 2\n", shown);
+        Assert.DoesNotContain("\nScore: ", "\n" + shown);  // the score label hides
         Assert.Equal("2", Pref("maxScore"));
         Assert.Equal("1", Pref("KilledByBirdTotal"));
 
@@ -270,7 +270,8 @@ public class ArcadeTests : GameTest
         Assert.Equal("1", Pref("intCristals"));
         Assert.Equal(1, BallContact.CoinsInOneGame);
         Assert.True(cristal.GetComponent<CristalScript>().move);
-        Run("release", "wait 1.5");
+        if (how == "tool") Run("release");  // the wind would keep the balloon ahead of it
+        Run("wait 1.5");
         Assert.True(cristal == null);
         Assert.Equal("1", Pref("intCristals"));
     }
@@ -289,7 +290,7 @@ public class ArcadeTests : GameTest
         Assert.True(GameContinue.armor);
         Assert.Equal(Camera.main.transform.position.y - 6, Ball.transform.position.y, 0);
         Assert.Empty(Object.FindObjectsOfType<blackWallCtrl>());
-        Assert.Contains("Score: 0", shown);
+        Assert.Contains("\nScore: 0", "\n" + shown);
         Assert.Contains("ArmorLabel: Armor", shown);
         Assert.DoesNotContain("ContinueLabel", shown);
 
@@ -313,6 +314,17 @@ public class ArcadeTests : GameTest
         Put(Traps.SawPrefab, Vector3.zero);
         Run("wait 0.1");
         Assert.Equal(shielded, Ball != null);
+    }
+
+    // A loss by a fireball's flames ends the drain that fireball started: the continued run goes on.
+    [Fact]
+    public void A6_AContinueAfterTheFlamesStartsNoDrain()
+    {
+        Play("wait 1");
+        Put(Traps.FireBallPrefab, Vector3.zero);
+        Run("wait 3", "click GameContinue.ContinueGameButton", "wait 1");
+        Assert.NotNull(Ball);
+        Assert.False(BallContact.LoseTimerGO);
     }
 
     [Fact]
