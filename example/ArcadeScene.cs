@@ -232,8 +232,8 @@ public static class ArcadeScene
         return wall;
     }
 
-    // A fireball: its trigger drains health; the flames at its core (half its size, as FireballsSize
-    // scales them) end the run.
+    // A fireball: its trigger drains health; its flames, a particle core half as wide as the child
+    // that FireballsSize scales, end the run at once.
     static GameObject Fireball(string name, float minSize, float maxSize)
     {
         GameObject fire = Make.Box(name, Vector3.zero, Vector3.one * 2, null, true, "FireBall");

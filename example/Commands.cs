@@ -24,6 +24,7 @@ public static class Commands
                     int index;
                     if (int.TryParse(words[1], out index)) SceneManager.LoadScene(index);
                     else SceneManager.LoadScene(words[1]);
+                    StandInHost.Frame();
                     break;
                 case "click": Click(words[1], words.Length > 2 ? words[2] : null); break;
                 case "tap": Tap(words[1]); break;

@@ -11,6 +11,7 @@ public static class Program
     {
         Scenes.Register();
         SceneManager.LoadScene("Menu");
+        StandInHost.Frame();
         Commands.PrintErrors(Console.Out);
 
         TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
