@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         public float fieldOfView { get; set; } = 60f;
         public float orthographicSize { get; set; } = 5f;
-        public bool orthographic { get; set; }
 
         // The first active, enabled camera whose object is tagged MainCamera.
         public static Camera main =>
@@ -42,7 +41,7 @@ namespace UnityEngine
         {
             base.CopyFrom(source, remap);
             var c = (Camera)source;
-            fieldOfView = c.fieldOfView; orthographicSize = c.orthographicSize; orthographic = c.orthographic;
+            fieldOfView = c.fieldOfView; orthographicSize = c.orthographicSize;
         }
     }
 }

@@ -13,12 +13,10 @@ namespace UnityEngine
 
         public GameObject gameObject => go;
         public Transform transform => go.transform;
-        public string tag { get => go.tag; set => go.tag = value; }
+        public string tag => go.tag;
         public override string name { get => go.name; set => go.name = value; }
 
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
         public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
@@ -31,7 +29,7 @@ namespace UnityEngine
     {
         bool enabledField = true;
 
-        public bool enabled
+        internal bool enabled
         {
             get => enabledField;
             set
@@ -53,7 +51,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, routine);
         public void StopAllCoroutines() => Engine.StopCoroutines(this, null);
 
         internal override void CopyFrom(Component source, Func<Object, Object> remap)
@@ -63,15 +60,13 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;

@@ -14,7 +14,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();   // creation order
         internal static readonly List<Camera> cameras = new List<Camera>();
         internal static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
-        internal static Scene activeScene = new Scene("", -1);
+        internal static Scene activeScene = new Scene("");
         internal static bool building, inFrame, quitRequested;
         internal static int frameCount;
         internal static double time;
@@ -299,7 +299,7 @@ namespace UnityEngine
             objects.RemoveAll(go => go.destroyed);
             Physics.Forget();
             Input.Forget();
-            activeScene = new Scene(scenes[index].name, index);
+            activeScene = new Scene(scenes[index].name);
             building = true;
             try { scenes[index].build(); }
             catch (Exception e) { LogException(e); }
@@ -355,7 +355,7 @@ namespace UnityEngine
             pendingDestroy.Clear();
             timedDestroy.Clear();
             pendingLoad = -1;
-            activeScene = new Scene("", -1);
+            activeScene = new Scene("");
             building = inFrame = quitRequested = false;
             frameCount = 0;
             time = 0;

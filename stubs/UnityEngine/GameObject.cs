@@ -13,8 +13,6 @@ namespace UnityEngine
         internal bool prefab;  // kept outside the scene by the host
         Transform transformField;
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, Type.EmptyTypes) { }
         public GameObject(string name, params Type[] components)
             : this(name, components.Any(t => typeof(RectTransform).IsAssignableFrom(t)))
         {
@@ -34,7 +32,7 @@ namespace UnityEngine
         public Transform transform => transformField;
         public GameObject gameObject => this;
         public bool activeSelf => activeSelfField;
-        public bool activeInHierarchy => activeSelfField && (transformField.parent == null || transformField.parent.gameObject.activeInHierarchy);
+        internal bool activeInHierarchy => activeSelfField && (transformField.parent == null || transformField.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
         {
@@ -84,11 +82,9 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { foreach (Component c in components) if (c is T t) return t; return default; }
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
-        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         // Self included, active objects only, depth first.
-        public T GetComponentInChildren<T>()
+        internal T GetComponentInChildren<T>()
         {
             if (!activeInHierarchy) return default;
             T found = GetComponent<T>();

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+        Escape = 27,
         A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
     }
 
@@ -19,12 +19,9 @@ namespace UnityEngine
         static GameObject mouseTarget;                 // the collider's object hit by the press
         static Component[] pointerTargets = new Component[0]; // the pointer handlers active at the press
         static PointerEventData pointer;
-        static bool dragging;
 
         public static Vector3 mousePosition { get; private set; }
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
-        public static bool GetMouseButton(int button) => button == 0 && held;
-        public static bool GetMouseButtonUp(int button) => button == 0 && up;
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 
         internal static void Press(float x, float y) { mousePosition = new Vector3(x, y, 0); held = down = true; }
@@ -57,7 +54,7 @@ namespace UnityEngine
                 Camera cam = Camera.main;
                 if (cam != null && Physics.Raycast(cam.ScreenToWorldPoint(mousePosition), cam.transform.forward, out RaycastHit hit))
                     mouseTarget = hit.collider.gameObject;
-                pointer = new PointerEventData { position = position, pressPosition = position, delta = Vector2.zero };
+                pointer = new PointerEventData { position = position, delta = Vector2.zero };
                 pointerTargets = Engine.SceneObjects().SelectMany(go => go.components)
                     .Where(c => c is IEventSystemHandler && Alive(c)).ToArray();
                 if (TargetAlive) Physics.SendTo(mouseTarget, "OnMouseDown");
@@ -68,11 +65,6 @@ namespace UnityEngine
                 pointer.delta = position - pointer.position;
                 pointer.position = position;
                 if (TargetAlive) Physics.SendTo(mouseTarget, "OnMouseDrag");
-                if (!dragging)
-                {
-                    dragging = true;
-                    Call<IBeginDragHandler>(h => h.OnBeginDrag(pointer));
-                }
                 Call<IDragHandler>(h => h.OnDrag(pointer));
             }
             if (up && pointer != null)
@@ -81,7 +73,6 @@ namespace UnityEngine
                 pointer.position = position;
                 if (TargetAlive) Physics.SendTo(mouseTarget, "OnMouseUp");
                 Call<IPointerUpHandler>(h => h.OnPointerUp(pointer));
-                if (dragging) Call<IEndDragHandler>(h => h.OnEndDrag(pointer));
                 Forget();
             }
         }
@@ -98,7 +89,6 @@ namespace UnityEngine
             mouseTarget = null;
             pointerTargets = new Component[0];
             pointer = null;
-            dragging = false;
         }
 
         internal static void Reset()

@@ -11,35 +11,9 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
 
         public static Vector2 zero => new Vector2(0, 0);
-        public static Vector2 one => new Vector2(1, 1);
-        public static Vector2 up => new Vector2(0, 1);
-        public static Vector2 down => new Vector2(0, -1);
-        public static Vector2 left => new Vector2(-1, 0);
-        public static Vector2 right => new Vector2(1, 0);
 
-        public float sqrMagnitude => x * x + y * y;
-        public float magnitude => (float)Math.Sqrt(sqrMagnitude);
-        public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-
-        public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-        public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
-        public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t); }
-        public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-        {
-            Vector2 d = target - current;
-            float m = d.magnitude;
-            if (m <= maxDistanceDelta || m == 0) return target;
-            return current + d / m * maxDistanceDelta;
-        }
-
-        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-        public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-        public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
-        public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
-        public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
-        public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
@@ -58,21 +32,19 @@ namespace UnityEngine
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
-        public static Vector3 down => new Vector3(0, -1, 0);
         public static Vector3 left => new Vector3(-1, 0, 0);
         public static Vector3 right => new Vector3(1, 0, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
-        public static Vector3 back => new Vector3(0, 0, -1);
 
-        public float sqrMagnitude => x * x + y * y + z * z;
-        public float magnitude => (float)Math.Sqrt(sqrMagnitude);
+        internal float sqrMagnitude => x * x + y * y + z * z;
+        internal float magnitude => (float)Math.Sqrt(sqrMagnitude);
         public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
-        public static Vector3 Cross(Vector3 a, Vector3 b) =>
+        internal static Vector3 Cross(Vector3 a, Vector3 b) =>
             new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-        public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+        internal static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
             t = Mathf.Clamp01(t);
@@ -103,9 +75,9 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x, y, z, w;
+        internal float x, y, z, w;
 
-        public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+        internal Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
         public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
@@ -121,9 +93,9 @@ namespace UnityEngine
         // Unity's order: about Z, then X, then Y.
         public static Quaternion Euler(float x, float y, float z) =>
             Axis(Vector3.up, y) * Axis(Vector3.right, x) * Axis(Vector3.forward, z);
-        public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
+        internal static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 
-        public Vector3 eulerAngles
+        internal Vector3 eulerAngles
         {
             get
             {
@@ -182,7 +154,7 @@ namespace UnityEngine
             return Normalize(q);
         }
 
-        public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+        internal static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 
         static Quaternion Normalize(Quaternion q)
         {
@@ -210,7 +182,7 @@ namespace UnityEngine
             return Normalize(new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
         }
 
-        public static float Angle(Quaternion a, Quaternion b)
+        internal static float Angle(Quaternion a, Quaternion b)
         {
             float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
             return dot > 1f - 1e-6f ? 0f : (float)(Math.Acos(dot) * 2 * 180.0 / Math.PI);
@@ -224,7 +196,7 @@ namespace UnityEngine
             return t >= 1 ? to : Slerp(from, to, t);
         }
 
-        public static Quaternion Inverse(Quaternion q)
+        internal static Quaternion Inverse(Quaternion q)
         {
             float n = Dot(q, q);
             return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
@@ -249,36 +221,24 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float PI = (float)Math.PI;
-        public const float Deg2Rad = PI / 180f;
-        public const float Rad2Deg = 180f / PI;
-        public const float Infinity = float.PositiveInfinity;
+        internal const float PI = (float)Math.PI;
+        internal const float Rad2Deg = 180f / PI;
+        internal const float Infinity = float.PositiveInfinity;
 
         public static float Abs(float f) => Math.Abs(f);
-        public static int Abs(int i) => Math.Abs(i);
         public static float Pow(float f, float p) => (float)Math.Pow(f, p);
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
-        public static float Min(float a, float b) => a < b ? a : b;
-        public static float Max(float a, float b) => a > b ? a : b;
-        public static int Min(int a, int b) => a < b ? a : b;
-        public static int Max(int a, int b) => a > b ? a : b;
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
-        public static float Clamp01(float value) => Clamp(value, 0f, 1f);
-        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+        internal static float Clamp01(float value) => Clamp(value, 0f, 1f);
         public static float MoveTowards(float current, float target, float maxDelta) =>
             Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
         public static int RoundToInt(float f) => (int)Math.Round(f);
-        public static int FloorToInt(float f) => (int)Math.Floor(f);
-        public static float Sign(float f) => f >= 0f ? 1f : -1f;
-        public static float Repeat(float t, float length) => Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);
-        public static bool Approximately(float a, float b) =>
-            Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8);
     }
 
     public struct Color
     {
-        public float r, g, b, a;
+        internal float r, g, b, a;
 
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public Color(float r, float g, float b) : this(r, g, b, 1f) { }
@@ -286,8 +246,6 @@ namespace UnityEngine
         public static Color red => new Color(1, 0, 0, 1);
         public static Color yellow => new Color(1, 0.92156863f, 0.015686275f, 1);
         public static Color white => new Color(1, 1, 1, 1);
-        public static Color black => new Color(0, 0, 0, 1);
-        public static Color clear => new Color(0, 0, 0, 0);
 
         public static bool operator ==(Color p, Color q)
         {
@@ -303,7 +261,7 @@ namespace UnityEngine
 
     public struct Color32
     {
-        public byte r, g, b, a;
+        internal byte r, g, b, a;
 
         public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
@@ -316,18 +274,16 @@ namespace UnityEngine
 
     public struct Bounds
     {
-        public Vector3 center;
+        internal Vector3 center;
         public Vector3 extents;
 
-        public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
+        internal Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
 
-        public Vector3 size { get => extents * 2f; set => extents = value * 0.5f; }
-        public Vector3 min => center - extents;
-        public Vector3 max => center + extents;
+        public Vector3 size => extents * 2f;
+        internal Vector3 min => center - extents;
+        internal Vector3 max => center + extents;
 
-        public bool Contains(Vector3 p) =>
-            p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
-        public bool Intersects(Bounds o) =>
+        internal bool Intersects(Bounds o) =>
             min.x <= o.max.x && max.x >= o.min.x && min.y <= o.max.y && max.y >= o.min.y && min.z <= o.max.z && max.z >= o.min.z;
 
         public override string ToString() => $"Center: {center}, Extents: {extents}";
@@ -339,8 +295,7 @@ namespace UnityEngine
 
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
 
-        public Vector3 origin { get; set; }
-        public Vector3 direction { get => dir; set => dir = value.normalized; }
-        public Vector3 GetPoint(float distance) => origin + dir * distance;
+        internal Vector3 origin { get; set; }
+        internal Vector3 direction { get => dir; set => dir = value.normalized; }
     }
 }

@@ -11,7 +11,7 @@ namespace UnityEngine
     public class Material : Object
     {
         public Material() { }
-        public Material(Material source) { name = source.name; color = source.color; }
+        internal Material(Material source) { name = source.name; color = source.color; }
 
         public Color color { get; set; } = Color.white;
     }
@@ -20,17 +20,15 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public bool loop { get; set; }
         public bool isPlaying { get; private set; }
 
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
 
         internal override void CopyFrom(Component source, Func<Object, Object> remap)
         {
             base.CopyFrom(source, remap);
             var a = (AudioSource)source;
-            clip = a.clip; volume = a.volume; loop = a.loop;
+            clip = a.clip; volume = a.volume;
         }
     }
 
@@ -55,7 +53,6 @@ namespace UnityEngine
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
         public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
 
         internal override void CopyFrom(Component source, Func<Object, Object> remap)
         {
@@ -68,34 +65,21 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material materialField;
-        bool ownMaterial;
 
-        public bool enabled { get; set; } = true;
-
-        public Material sharedMaterial
-        {
-            get => materialField;
-            set { materialField = value; ownMaterial = false; }
-        }
-
+        // Each renderer has its own material, made on first use.
         public Material material
         {
             get
             {
-                if (!ownMaterial || materialField == null)
-                {
-                    materialField = materialField == null ? new Material() : new Material(materialField);
-                    ownMaterial = true;
-                }
+                if (materialField == null) materialField = new Material();
                 return materialField;
             }
-            set { materialField = value; ownMaterial = true; }
+            set { materialField = value; }
         }
 
         internal override void CopyFrom(Component source, Func<Object, Object> remap)
         {
             var r = (Renderer)source;
-            enabled = r.enabled;
             if (r.materialField != null) material = new Material(r.materialField);
         }
     }

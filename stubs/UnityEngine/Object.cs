@@ -25,14 +25,11 @@ namespace UnityEngine
             return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !IsNull(o);
 
         public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => $"{name} ({GetType().FullName})";
 
-        public static T Instantiate<T>(T original) where T : Object => Cloner.Clone(original, null, false, default, default);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Cloner.Clone(original, parent, false, default, default);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             Cloner.Clone(original, null, true, position, rotation);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object =>
@@ -53,7 +50,6 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => Find(typeof(T)).Cast<T>().ToArray();
         public static Object FindObjectOfType(Type type) => Find(type).FirstOrDefault();
-        public static Object[] FindObjectsOfType(Type type) => Find(type).ToArray();
 
         // Objects and components on active scene objects (kept ones included), in creation order.
         static IEnumerable<Object> Find(Type type)

@@ -5,15 +5,13 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+    public enum ForceMode { Force = 0, Impulse = 1 }
 
     [Flags]
     public enum RigidbodyConstraints
     {
-        None = 0,
         FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-        FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64
     }
 
     public class Rigidbody : Component
@@ -21,41 +19,37 @@ namespace UnityEngine
         Vector3 force, torque; // accelerations gathered until the next step
 
         public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; } // radians per second about world axes
+        internal Vector3 angularVelocity { get; set; } // radians per second about world axes
         public float mass { get; set; } = 1f;
         public float drag { get; set; }
-        public float angularDrag { get; set; } = 0.05f;
+        internal float angularDrag { get; set; } = 0.05f;
         public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
         public RigidbodyConstraints constraints { get; set; }
 
         // A kinematic body takes no forces, as in Unity.
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        public void AddForce(Vector3 force, ForceMode mode)
         {
             if (isKinematic) return;
             switch (mode)
             {
                 case ForceMode.Force: this.force += force / mass; break;
-                case ForceMode.Acceleration: this.force += force; break;
                 case ForceMode.Impulse: velocity += force / mass; break;
-                case ForceMode.VelocityChange: velocity += force; break;
             }
         }
-        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddForce(new Vector3(x, y, z), mode);
+        public void AddForce(float x, float y, float z, ForceMode mode) => AddForce(new Vector3(x, y, z), mode);
 
         // The mass stands in for the inertia.
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
+        public void AddTorque(Vector3 torque, ForceMode mode)
         {
             if (isKinematic) return;
             switch (mode)
             {
                 case ForceMode.Force: this.torque += torque / mass; break;
-                case ForceMode.Acceleration: this.torque += torque; break;
                 case ForceMode.Impulse: angularVelocity += torque / mass; break;
-                case ForceMode.VelocityChange: angularVelocity += torque; break;
             }
         }
-        public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddTorque(new Vector3(x, y, z), mode);
+        public void AddTorque(float x, float y, float z, ForceMode mode) => AddTorque(new Vector3(x, y, z), mode);
 
         Vector3 Freeze(Vector3 v, RigidbodyConstraints x, RigidbodyConstraints y, RigidbodyConstraints z) => new Vector3(
             (constraints & x) != 0 ? 0 : v.x, (constraints & y) != 0 ? 0 : v.y, (constraints & z) != 0 ? 0 : v.z);
@@ -85,9 +79,9 @@ namespace UnityEngine
     // Every collider is an axis-aligned box of its transform's lossyScale around its position.
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
+        internal bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
+        internal Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 
         internal virtual Vector3 BoxSize => Vector3.one;
 
@@ -127,34 +121,21 @@ namespace UnityEngine
 
         public Collider collider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
     }
 
     public struct RaycastHit
     {
-        internal RaycastHit(Collider collider, Vector3 point, float distance)
+        internal RaycastHit(Collider collider, float distance)
         {
             this.collider = collider;
-            this.point = point;
             this.distance = distance;
         }
 
         public Collider collider { get; }
-        public Vector3 point { get; }
-        public float distance { get; }
-        public Transform transform => collider?.transform;
-        public Rigidbody rigidbody => collider?.attachedRigidbody;
+        internal float distance { get; }
     }
 
-    public class ParticleSystem : Component
-    {
-        public bool isPlaying { get; private set; } = true; // plays on awake, as Unity's default
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
-
-        internal override void CopyFrom(Component source, Func<Object, Object> remap) => isPlaying = ((ParticleSystem)source).isPlaying;
-    }
+    public class ParticleSystem : Component { }
 
     public static class Physics
     {
@@ -163,16 +144,16 @@ namespace UnityEngine
         static Dictionary<(int, int), Contact> contacts = new Dictionary<(int, int), Contact>();
         static HashSet<(int, int)> particleContacts = new HashSet<(int, int)>();
 
-        public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
+        internal static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
 
         static Collider[] ActiveColliders() =>
             Engine.SceneObjects().SelectMany(go => go.components.OfType<Collider>()).Where(c => c.enabled).ToArray();
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity) =>
+        internal static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity) =>
             Raycast(new Ray(origin, direction), out hitInfo, maxDistance);
 
         // The nearest box the ray enters within maxDistance; as in Unity, a box around the origin is not hit.
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default;
             bool found = false;
@@ -181,7 +162,7 @@ namespace UnityEngine
                 float d = Enter(c.bounds, ray);
                 if (d >= 0 && d <= maxDistance && (!found || d < hitInfo.distance))
                 {
-                    hitInfo = new RaycastHit(c, ray.GetPoint(d), d);
+                    hitInfo = new RaycastHit(c, d);
                     found = true;
                 }
             }

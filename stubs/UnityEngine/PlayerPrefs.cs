@@ -23,18 +23,16 @@ namespace UnityEngine
             }
         }
 
-        public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+        public static int GetInt(string key) => Values.TryGetValue(key, out object v) && v is int i ? i : 0;
+        public static float GetFloat(string key) => Values.TryGetValue(key, out object v) && v is float f ? f : 0f;
+        public static string GetString(string key) => Values.TryGetValue(key, out object v) && v is string s ? s : "";
 
         public static void SetInt(string key, int value) => Set(key, value);
         public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value ?? "");
 
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { if (Values.Remove(key)) Write(); }
         public static void DeleteAll() { Values.Clear(); Write(); }
-        public static void Save() { _ = Values; Write(); }
 
         static void Set(string key, object value)
         {

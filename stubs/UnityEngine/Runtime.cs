@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time => (float)Engine.time;   // game seconds since the start
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime => fixedDeltaTime * timeScale;
@@ -31,8 +30,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message ?? "Null");
-
         public static void LogError(object message)
         {
             string text = message?.ToString() ?? "Null";
@@ -40,11 +37,10 @@ namespace UnityEngine
             StandInHost.Errors.Add(text);
         }
 
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
-    public enum SystemLanguage { Belarusian, Chinese, English, French, German, Italian, Japanese, Polish, Russian, Spanish, Ukrainian, Unknown }
+    public enum SystemLanguage { Belarusian, English, Russian, Ukrainian }
 
     public static class Application
     {

@@ -3,10 +3,9 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        internal Scene(string name, int buildIndex) { this.name = name; this.buildIndex = buildIndex; }
+        internal Scene(string name) { this.name = name; }
 
         public string name { get; }
-        public int buildIndex { get; }
     }
 
     public static class SceneManager

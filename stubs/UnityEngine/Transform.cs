@@ -13,9 +13,7 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition { get => localPositionField; set => localPositionField = value; }
-        public Quaternion localRotation { get => localRotationField; set => localRotationField = value; }
         public Vector3 localScale { get => localScaleField; set => localScaleField = value; }
-        public Vector3 localEulerAngles { get => localRotationField.eulerAngles; set => localRotationField = Quaternion.Euler(value); }
 
         // world = parent.position + parent.rotation * Scale(parent.lossyScale, localPosition)
         public Vector3 position
@@ -32,8 +30,8 @@ namespace UnityEngine
             set => localRotationField = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value;
         }
 
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 lossyScale => parentField == null ? localScaleField : Vector3.Scale(parentField.lossyScale, localScaleField);
+        public Vector3 eulerAngles => rotation.eulerAngles;
+        internal Vector3 lossyScale => parentField == null ? localScaleField : Vector3.Scale(parentField.lossyScale, localScaleField);
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 right => rotation * Vector3.right;
         public Vector3 up => rotation * Vector3.up;
@@ -42,7 +40,7 @@ namespace UnityEngine
             new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
 
         public Transform parent { get => parentField; set => SetParent(value, true); }
-        public Transform root { get { Transform t = this; while (t.parentField != null) t = t.parentField; return t; } }
+        internal Transform root { get { Transform t = this; while (t.parentField != null) t = t.parentField; return t; } }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
@@ -92,7 +90,6 @@ namespace UnityEngine
         // Rotates in local space.
         public void Rotate(float xAngle, float yAngle, float zAngle) =>
             localRotationField = localRotationField * Quaternion.Euler(xAngle, yAngle, zAngle);
-        public void Rotate(Vector3 eulers) => Rotate(eulers.x, eulers.y, eulers.z);
 
         // A child by name, or by a path of names separated by '/'.
         public Transform Find(string n)

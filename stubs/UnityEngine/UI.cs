@@ -42,13 +42,12 @@ namespace UnityEngine.UI
 
         public string text { get => textField; set => textField = value ?? ""; }
         public Font font { get; set; }
-        public int fontSize { get; set; } = 14;
 
         internal override void CopyFrom(Component source, Func<Object, Object> remap)
         {
             base.CopyFrom(source, remap);
             var t = (Text)source;
-            text = t.text; font = t.font; fontSize = t.fontSize;
+            text = t.text; font = t.font;
         }
     }
 
@@ -67,14 +66,11 @@ namespace UnityEngine.UI
         }
     }
 
-    public class ScrollRect : Behaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
+    public class ScrollRect : Behaviour, IDragHandler
     {
         public RectTransform content { get; set; }
-        public bool horizontal { get; set; } = true;
-        public bool vertical { get; set; } = true;
-
-        public void OnBeginDrag(PointerEventData eventData) { }
-        public void OnEndDrag(PointerEventData eventData) { }
+        internal bool horizontal { get; set; } = true;
+        internal bool vertical { get; set; } = true;
 
         public void OnDrag(PointerEventData eventData)
         {
