@@ -197,6 +197,9 @@ public class LevelTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("LevStars0"));
         Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevels"));
         Assert.Equal(2, LevelsManager.UnlockedLevels);
+
+        Run("press 560 700", "release");
+        Assert.Equal(0, LMBallController.CanMove);
     }
 
     [Theory]
