@@ -1,5 +1,5 @@
 // Each test starts the game as the device does: cleared prefs in a file of its own, a fixed
-// Random seed, the example's scenes registered and the menu loaded.
+// Random seed, the example's scenes registered, the menu loaded and its first frame run.
 using System;
 using System.IO;
 using UnityEngine;
@@ -20,6 +20,7 @@ public abstract class GameTest : IDisposable
         UnityEngine.Random.InitState(7);
         Scenes.Register();
         SceneManager.LoadScene("Menu");
+        StandInHost.Frame();
     }
 
     // Plays typed commands as the example does and returns what it printed.
