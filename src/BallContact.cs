@@ -275,6 +275,7 @@ public class BallContact : MonoBehaviour
         // A drain in progress ends with the run, so a continued run doesn't start mid-drain.
         LoseTimerGO = false;
         LoseTimer = 0;
+        healthLine.gameObject.transform.GetChild(1).gameObject.SetActive(false);
         healthLine.fillAmount = 0;
         GameObject InsParticle = Instantiate(BallEmissionParticle, this.transform.position, Quaternion.identity);
         InsParticle.GetComponent<AudioSource>().Play();

@@ -166,7 +166,7 @@ public class GameContinue : MonoBehaviour
         // the old ones are destroyed.
         spawnInfinity.blackWallWaitTime = 0.01f;
         spawnInfinity.CoroutinesStart();
-        StartCoroutine(spawnInfinity.SawSpawn());
+        spawnInfinity.StartCoroutine(spawnInfinity.SawSpawn());
 
         // The ball is placed 6 units below the camera centre with its velocity zeroed, and the
         // instrument 6 units above the ball.

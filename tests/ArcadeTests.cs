@@ -316,15 +316,39 @@ public class ArcadeTests : GameTest
         Assert.Equal(shielded, Ball != null);
     }
 
-    // A loss by a fireball's flames ends the drain that fireball started: the continued run goes on.
+    // A loss by a fireball's flames ends the drain that fireball started and hides its warning:
+    // the continued run goes on.
     [Fact]
     public void A6_AContinueAfterTheFlamesStartsNoDrain()
     {
         Play("wait 1");
-        Put(Traps.FireBallPrefab, Vector3.zero);
-        Run("wait 3", "click GameContinue.ContinueGameButton", "wait 1");
+        GameObject fire = Put(Traps.FireBallPrefab, new Vector3(0, -30, 0));
+        Run("wait 0.02");
+        float side = 0.75f + fire.GetComponent<Collider>().bounds.extents.x - 0.3f;
+        Until(() => { fire.transform.position = Ball.transform.position + new Vector3(side, 0, 0); return HealthFill <= 0.5f; });
+        Assert.Contains("Danger: danger!", Run("show"));
+        fire.transform.position = Ball.transform.position;
+        Assert.DoesNotContain("Danger", Run("wait 3", "show"));
+        Assert.DoesNotContain("Danger", Run("click GameContinue.ContinueGameButton", "wait 1", "show"));
         Assert.NotNull(Ball);
         Assert.False(BallContact.LoseTimerGO);
+    }
+
+    // The saws restarted by a continue keep coming after the armour ends.
+    [Fact]
+    public void A6_SawsKeepComingAfterAContinue()
+    {
+        Play("wait 1");
+        Put(Traps.BirdPrefab, Vector3.zero);
+        Run("wait 3", "click GameContinue.ContinueGameButton", "wait 3.1");
+        foreach (Saw saw in Object.FindObjectsOfType<Saw>()) Object.Destroy(saw.gameObject);
+        bool sawCame = false;
+        for (int i = 0; i < 600 && !sawCame; i++)
+        {
+            StandInHost.Frame();
+            sawCame = Object.FindObjectsOfType<Saw>().Length > 0;
+        }
+        Assert.True(sawCame);
     }
 
     [Fact]
