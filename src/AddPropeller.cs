@@ -12,6 +12,7 @@ public class AddPropeller : MonoBehaviour, IPointerDownHandler
     void Start()
     {
         showLevel = true;
+        LMCameraMove.gameStarted = false;
     }
 
     public void OnPointerDown(PointerEventData eventData)

@@ -202,6 +202,23 @@ public class LevelTests : GameTest
         Assert.Equal(0, LMBallController.CanMove);
     }
 
+    // A level entered after a won one waits for its first tap, its camera panning to TutorEmpty.
+    [Fact]
+    public void L3_TheLevelAfterAWinWaitsForItsFirstTap()
+    {
+        Open();
+        Run("press 560 700", "release", "wait 7", "scene Menu");
+        Open(1);
+        LMCameraMove cameraMove = Camera.main.GetComponent<LMCameraMove>();
+        cameraMove.tutorMove = true;
+        cameraMove.TutorEmpty = new GameObject("TutorEmpty").transform;
+        cameraMove.TutorEmpty.position = new Vector3(2, 10, 0);
+        Run("wait 1");
+        Assert.Equal(0, LMBallController.CanMove);
+        Assert.True(Camera.main.transform.position.y > 5);
+        Assert.True(Camera.main.transform.position.x > 1);
+    }
+
     [Theory]
     [InlineData(0, 3)]
     [InlineData(14, 15)]
