@@ -46,6 +46,12 @@ public class ArcadeTests : GameTest
         return StandInHost.Prefs.Where(p => p.Key == key).Select(p => p.Value).FirstOrDefault();
     }
 
+    // Keeps a sized fireball beside the balloon, its edge touching it but not its flames.
+    static void HoldBeside(GameObject fire)
+    {
+        fire.transform.position = Ball.transform.position + new Vector3(0.75f + fire.GetComponent<Collider>().bounds.extents.x - 0.3f, 0, 0);
+    }
+
     static float HealthFill => Object.FindObjectsOfType<UnityEngine.UI.Image>().First(i => i.name == "HealthLine").fillAmount;
 
     [Fact]
@@ -173,11 +179,10 @@ public class ArcadeTests : GameTest
         Play("wait 1");
         GameObject fire = Put(Traps.FireBallPrefab, new Vector3(0, -30, 0));
         Run("wait 0.02");  // its Start sizes it
-        float side = 0.75f + fire.GetComponent<Collider>().bounds.extents.x - 0.3f;  // its edge, not its flames
         string shown = "";
         for (int i = 0; i < Mathf.RoundToInt(seconds / 0.02f) && Ball != null; i++)
         {
-            fire.transform.position = Ball.transform.position + new Vector3(side, 0, 0);
+            HoldBeside(fire);
             StandInHost.Frame();
             if (HealthFill <= 0.5f && shown == "") shown = Run("show");
         }
@@ -324,8 +329,7 @@ public class ArcadeTests : GameTest
         Play("wait 1");
         GameObject fire = Put(Traps.FireBallPrefab, new Vector3(0, -30, 0));
         Run("wait 0.02");
-        float side = 0.75f + fire.GetComponent<Collider>().bounds.extents.x - 0.3f;
-        Until(() => { fire.transform.position = Ball.transform.position + new Vector3(side, 0, 0); return HealthFill <= 0.5f; });
+        Until(() => { HoldBeside(fire); return HealthFill <= 0.5f; });
         Assert.Contains("Danger: danger!", Run("show"));
         fire.transform.position = Ball.transform.position;
         Assert.DoesNotContain("Danger", Run("wait 3", "show"));
