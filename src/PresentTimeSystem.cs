@@ -4,7 +4,7 @@
  * the time since the last session, and subtracts that time. Update then ticks the timer and the
  * hours, minutes and seconds fields each frame until giftReady becomes 1. The static giftReady is
  * shared with other classes, and resetTimer starts a new cycle. Pause and quit store the current
- * time and counters so the next Awake can subtract the time the game was closed.
+ * time and counters so the next Awake, or a resume, can subtract the time the game was away.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -64,6 +64,17 @@ public class PresentTimeSystem : MonoBehaviour
 
             seconds = PlayerPrefs.GetFloat("seconds");
             seconds -= ts.Seconds;
+            // A field run below zero borrows from the next, as Update does.
+            if (seconds < 0)
+            {
+                minutes--;
+                seconds += 60;
+            }
+            if (minutes < 0)
+            {
+                hours--;
+                minutes += 60;
+            }
 
             // Example: a saved 28800 with a gap of 3 h 20 m 5 s gives 28800 - 10800 - 1200 - 5 =
             // 16795 seconds left.
@@ -193,6 +204,13 @@ public class PresentTimeSystem : MonoBehaviour
             // subtract the time spent away.
             PlayerPrefs.SetString("LastSession", System.DateTime.Now.ToString());
             saveTime();
+        }
+        else
+        {
+            // On resume the counters are saved and Awake subtracts the time spent away, as after
+            // a restart.
+            saveTime();
+            Awake();
         }
     }
 
