@@ -32,6 +32,7 @@ public class MenuUI : MonoBehaviour
     public Transform balloonGameName;
 
     int tutorWasShown;
+    static AudioSource keptBgAudio;
 
     void Awake()
     {
@@ -42,6 +43,9 @@ public class MenuUI : MonoBehaviour
         bgAudio.clip = bgClips[UnityEngine.Random.Range(0, 2)];
         clickAudioS = canvas.GetComponent<AudioSource>();
 
+        // The music kept from an earlier menu load gives way to this one's, so one track plays.
+        if (keptBgAudio != null) Destroy(keptBgAudio.gameObject);
+        keptBgAudio = bgAudio;
         DontDestroyOnLoad(bgAudio);
 
         if (GameObject.Find("AdsManager(Clone)") == null)

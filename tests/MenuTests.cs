@@ -81,7 +81,8 @@ public class MenuTests : GameTest
         Assert.True(GameObject.Find("ArcadeBut").GetComponent<Animation>().isPlaying);
         Assert.False(Shown("CtrlChooseTutorPan"));
 
-        Do("scene Menu", "wait 0.1");
+        Do("scene Arcade", "scene Menu", "wait 0.1");
+        Assert.Single(Object.FindObjectsOfType<AudioSource>(), a => a.name == "BgMusic");
         Assert.Single(Object.FindObjectsOfType<AddsManagerr>());
         Assert.NotNull(GameObject.Find("AdsManager(Clone)"));
     }
@@ -368,12 +369,24 @@ public class MenuTests : GameTest
         Assert.Contains("TimeText: 07:58:55", Do("wait 64.5", "show", "quit"));
         float left = PlayerPrefs.GetFloat("timer");
         Assert.InRange(left, 28734, 28739);
-        PlayerPrefs.SetString("LastSession", DateTime.Now.AddHours(-1).ToString());
+        PlayerPrefs.SetString("LastSession", DateTime.Now.AddMinutes(-59.99).ToString());
         Restart();
 
-        Assert.Contains("TimeText: 06:58:5", Do("wait 0.1", "show"));
+        Assert.Contains("TimeText: 06:58:5", Do("wait 0.04", "show"));
         Do("quit");
-        Assert.InRange(PlayerPrefs.GetFloat("timer"), left - 3602, left - 3600);
+        Assert.InRange(PlayerPrefs.GetFloat("timer"), left - 3602, left - 3597);
+    }
+
+    [Fact]
+    public void M8_CountdownGoesOnWhileTheGameIsInTheBackground()
+    {
+        Do("wait 1");
+        GameObject timeSystem = GameObject.Find("PresTimeSystem(Clone)");
+        timeSystem.SendMessage("OnApplicationPause", true);
+        PlayerPrefs.SetString("LastSession", DateTime.Now.AddHours(-2).ToString());
+        timeSystem.SendMessage("OnApplicationPause", false);
+
+        Assert.Contains("TimeText: 05:59:5", Do("wait 0.1", "show"));
     }
 
     [Fact]
