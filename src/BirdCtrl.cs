@@ -63,7 +63,7 @@ public class BirdCtrl : MonoBehaviour
         {
             BirdDead();
         }
-        if (other.gameObject.tag == "Propeller")
+        if (other.gameObject.tag == "Propeller" && !dead)
         {
             BirdDead();
             TasksInfinityMode.KilledBirdCountTotal++;

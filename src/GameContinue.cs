@@ -178,6 +178,7 @@ public class GameContinue : MonoBehaviour
         armorLine.GetComponent<RectTransform>().sizeDelta = armorLineSize;
         armorPanel.SetActive(true);
         armor = true;
+        timer = 0;
         // A zero scale hides this object while leaving it active, so Update keeps running the
         // armor timer.
         transform.localScale = Vector2.zero;
@@ -187,6 +188,7 @@ public class GameContinue : MonoBehaviour
         {
             loadImgs[i].sprite = loadSprites[0];
         }
+        loaderTimer = 0;
 
         ContPanel.SetActive(false);
     }

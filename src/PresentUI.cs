@@ -106,7 +106,7 @@ public class PresentUI : MonoBehaviour
 
         // Stopping the pulse can leave the scale mid-animation, so it is set back to 1.
         timeText.GetComponentInParent<Animation>().Stop();
-        timeText.GetComponentInParent<Transform>().localScale = new Vector2(1f, 1f);
+        timeText.GetComponentInParent<Animation>().transform.localScale = Vector3.one;
         giftPanel.SetActive(false);
     }
     public void CollecX2()
@@ -119,7 +119,7 @@ public class PresentUI : MonoBehaviour
         timeSystem.resetTimer();
 
         timeText.GetComponentInParent<Animation>().Stop();
-        timeText.GetComponentInParent<Transform>().localScale = new Vector2(1f, 1f);
+        timeText.GetComponentInParent<Animation>().transform.localScale = Vector3.one;
         giftPanel.SetActive(false);
     }
 

@@ -42,7 +42,7 @@ public class Score : MonoBehaviour
 
                 if (score == rnd)
                 {
-                    StartCoroutine(SpawnInfinityTraps.SawSpawn());
+                    SpawnInfinityTraps.StartCoroutine(SpawnInfinityTraps.SawSpawn());
                 }
 
                 if(score % 7 == 0)
