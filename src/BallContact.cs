@@ -38,7 +38,7 @@ public class BallContact : MonoBehaviour
     /// <summary>
     /// Holds the last GetCoin run, so a new crystal drop can stop it and restart the text cycle.
     /// </summary>
-    private Coroutine myCoroutine;
+    private Coroutine getCoinCoroutine;
     /// <summary>
     /// Reset to 0 in Start. Lose shows it on CoinsInOneText.
     /// </summary>
@@ -183,11 +183,11 @@ public class BallContact : MonoBehaviour
 
                         // Restarting keeps a single +crystal text cycle, so the text hides one
                         // second after the latest drop.
-                        if (myCoroutine != null)
+                        if (getCoinCoroutine != null)
                         {
-                            StopCoroutine(myCoroutine);
+                            StopCoroutine(getCoinCoroutine);
                         }
-                        myCoroutine = StartCoroutine(GetCoin());
+                        getCoinCoroutine = StartCoroutine(GetCoin());
                     }
                     GameObject InsParticle = Instantiate(BallEmissionParticle, this.transform.position, Quaternion.identity);
                     InsParticle.GetComponent<AudioSource>().Play();

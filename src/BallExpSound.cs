@@ -9,8 +9,8 @@ public class BallExpSound : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        AudioSource souce = GetComponent<AudioSource>();
-        souce.volume = PlayerPrefs.GetFloat("soundsVolume");
+        AudioSource source = GetComponent<AudioSource>();
+        source.volume = PlayerPrefs.GetFloat("soundsVolume");
     }
 
 }

@@ -14,9 +14,9 @@ public class LMCameraMove : MonoBehaviour
     public bool tutorMove;
     void Start()
     {     
-        float _height = ((float)Screen.height / (float)Screen.width);
-        float fieldOfView = _height * 18f;
-        float orthoSize = _height * 8.863253f;
+        float YScreensRatio = ((float)Screen.height / (float)Screen.width);
+        float fieldOfView = YScreensRatio * 18f;
+        float orthoSize = YScreensRatio * 8.863253f;
 
         TouchCoordinatesCamera.orthographicSize = orthoSize;
 

@@ -100,9 +100,9 @@ public class PresentUI : MonoBehaviour
         // countdown.
         timeSystem.resetTimer();
 
-        GameObject COWeff = Instantiate(CoinsPart, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject coinsEffect = Instantiate(CoinsPart, Vector3.zero, Quaternion.identity) as GameObject;
         // The effect's sound follows the stored soundsVolume setting.
-        COWeff.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("soundsVolume");
+        coinsEffect.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("soundsVolume");
 
         // Stopping the pulse can leave the scale mid-animation, so it is set back to 1.
         timeText.GetComponentInParent<Animation>().Stop();

@@ -3,7 +3,7 @@
  * collects the children of both parents, activates the instrument and ball picked by
  * InstrumentManager.instrumentNum and BallonsManager.ballNum, and loads the control scheme. Other
  * scripts read Ball and instrum in their Start. Scheme 0 puts the instrument at the touch point,
- * and any other scheme moves it by the pointer's pixel delta times sensevity. Update keeps the
+ * and any other scheme moves it by the pointer's pixel delta times sensitivity. Update keeps the
  * instrument aimed at the ball, and pointer down and up turn its child objects on and off while
  * working with BallDragScript's kick flags.
  */
@@ -32,7 +32,7 @@ public class PropellerController : MonoBehaviour, IPointerDownHandler, IPointerU
     Vector3 LookDirection;
 
 
-    float sensevity;
+    float sensitivity;
     Vector3 delta;
 
     public float deltaX;
@@ -82,7 +82,7 @@ public class PropellerController : MonoBehaviour, IPointerDownHandler, IPointerU
         float k = Screen.height / 1280f;
         float YSensConst = 12f / 1280f / k;
         float YScreensRatio = (float)Screen.height / (float)Screen.width;
-        sensevity = YSensConst * YScreensRatio * SettingsScript.sensitivityRatio;
+        sensitivity = YSensConst * YScreensRatio * SettingsScript.sensitivityRatio;
     }
 
     private void Update()
@@ -152,7 +152,7 @@ public class PropellerController : MonoBehaviour, IPointerDownHandler, IPointerU
             delta = eventData.delta;
             delta.z = 0;
 
-            instrum.transform.position += delta * sensevity;
+            instrum.transform.position += delta * sensitivity;
         }
     }
 

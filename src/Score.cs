@@ -16,13 +16,13 @@ public class Score : MonoBehaviour
 
     public GameObject Ball;
 
-    int rnd;
-    int i = 1;
+    int sawStartScore;
+    int nextFireBall = 1;
 
     private void Start()
     {
         // The integer Range excludes 15, so saws start at a score of 10 to 14.
-        rnd = Random.Range(10, 15);
+        sawStartScore = Random.Range(10, 15);
         score = 0;
         maxScore = PlayerPrefs.GetInt("maxScore");
 
@@ -36,11 +36,11 @@ public class Score : MonoBehaviour
     {
         if (Ball != null)
         {
-            if (Ball.transform.position.y >= SpawnInfinityTraps.FireBalls[i].transform.position.y)
+            if (Ball.transform.position.y >= SpawnInfinityTraps.FireBalls[nextFireBall].transform.position.y)
             {
                 score++;
 
-                if (score == rnd)
+                if (score == sawStartScore)
                 {
                     SpawnInfinityTraps.StartCoroutine(SpawnInfinityTraps.SawSpawn());
                 }
@@ -54,7 +54,7 @@ public class Score : MonoBehaviour
                 }
 
                 scoreText.text = score.ToString();
-                i++;
+                nextFireBall++;
                 TasksInfinityMode.scoreWithKick++;
                 TasksInfinityMode.cristForScore++;
             }

@@ -15,7 +15,7 @@ public class TasksInfinityMode : MonoBehaviour
     public PropellerController propellerController;
 
     public Text rewardForSpeedText;
-    int rFSTCount, rFSTCountCheck;
+    int rewardForSpeedCount, rewardForSpeedCountToCristal;
 
     public Text plusCristalsText;
 
@@ -103,8 +103,8 @@ public class TasksInfinityMode : MonoBehaviour
                 {
                     rewardForSpeedText.text = null;
 
-                    rFSTCount = 0;
-                    rFSTCountCheck = 0;
+                    rewardForSpeedCount = 0;
+                    rewardForSpeedCountToCristal = 0;
                 }
             }
 
@@ -116,16 +116,16 @@ public class TasksInfinityMode : MonoBehaviour
                     rewardAudio.clip = rewardClips[0];
                     rewardAudio.Play();
 
-                    rFSTCount++;
-                    rFSTCountCheck++;
+                    rewardForSpeedCount++;
+                    rewardForSpeedCountToCristal++;
                     ballContact.bonText.text = null;
-                    rewardForSpeedText.text = ArcadeLangSystem.ArcadeTexts[MyLangSystem.langNum][0] + "\nx"+ rFSTCount.ToString();
+                    rewardForSpeedText.text = ArcadeLangSystem.ArcadeTexts[MyLangSystem.langNum][0] + "\nx"+ rewardForSpeedCount.ToString();
                     rewardForSpeedText.gameObject.GetComponent<Animation>().Play("rewardForSpeedanim");
 
                     YSFCountInOneGame++;
                     YSFCountTotal++;
 
-                    if (rFSTCountCheck >= 3)
+                    if (rewardForSpeedCountToCristal >= 3)
                     {
                         rewardAudio.clip = rewardClips[1];
                         rewardAudio.Play();
@@ -133,7 +133,7 @@ public class TasksInfinityMode : MonoBehaviour
                         PlayerPrefs.SetInt("intCristals", MoneyScript.intCristals);
                         BallContact.CoinsInOneGame++;
                         plusCristalsText.gameObject.SetActive(true);
-                        rFSTCountCheck = 0;
+                        rewardForSpeedCountToCristal = 0;
                         StartCoroutine(ClosePlusCristalsText());
                     }
                     
