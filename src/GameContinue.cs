@@ -1,6 +1,6 @@
 /*
  * Handles continuing after a loss, doubling the round's crystals and the short armor period after
- * a continue, using Appodeal ad type 128. Update shows the Collect X2 button once crystals were
+ * a continue, using Appodeal rewarded videos. Update shows the Collect X2 button once crystals were
  * collected this round and shows the continue panel while the static showButton flag is set. Only
  * while an ad is loaded does it animate the buttons, fill one loader image per second and close
  * the panel after 11 seconds. The button handlers set AddsManagerr.RewardName before showing the
@@ -70,7 +70,7 @@ public class GameContinue : MonoBehaviour
 
         // When no ad is loaded, the colours, animations and countdown stay still and the panel
         // remains open while showButton is set.
-        if (Appodeal.isLoaded(128))
+        if (Appodeal.isLoaded(Appodeal.REWARDED_VIDEO))
         {
             ContPanel.GetComponent<Image>().color = new Color32(246, 194, 255, 255);
             if (!ContPanel.GetComponent<Animation>().isPlaying)
@@ -130,12 +130,12 @@ public class GameContinue : MonoBehaviour
 
     public void CollectX2Button()
     {
-        if (Appodeal.isLoaded(128))
+        if (Appodeal.isLoaded(Appodeal.REWARDED_VIDEO))
         {
             // RewardName tells AddsManagerr which reward to grant after the ad, so it must be set
             // before show.
             AddsManagerr.RewardName = "CollectX2Coins";
-            Appodeal.show(128);
+            Appodeal.show(Appodeal.REWARDED_VIDEO);
             ShowCollect = false;
             CollectX2But.SetActive(false);
         }
@@ -143,10 +143,10 @@ public class GameContinue : MonoBehaviour
 
     public void ContinueGameButton()
     {
-        if (Appodeal.isLoaded(128))
+        if (Appodeal.isLoaded(Appodeal.REWARDED_VIDEO))
         {
             AddsManagerr.RewardName = "ContinueGameInArcade";
-            Appodeal.show(128);
+            Appodeal.show(Appodeal.REWARDED_VIDEO);
         }
     }
 

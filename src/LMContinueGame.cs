@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using AppodealAds.Unity.Api;
 public class LMContinueGame : MonoBehaviour
 {
     public Image[] loadImgs;
@@ -28,7 +29,7 @@ public class LMContinueGame : MonoBehaviour
             ContPanel.transform.GetChild(1).GetComponent<Text>().text = LevelsLangSystem.texts[MyLangSystem.langNum][22] + gameCount.ToString() + "/3";
         }
 
-        if (AppodealAds.Unity.Api.Appodeal.isLoaded(AppodealAds.Unity.Api.Appodeal.REWARDED_VIDEO))
+        if (Appodeal.isLoaded(Appodeal.REWARDED_VIDEO))
         {
             ContPanel.GetComponent<Image>().color = new Color32(61, 161, 255, 255);
             if (!ContPanel.GetComponent<Animation>().isPlaying)
@@ -62,10 +63,10 @@ public class LMContinueGame : MonoBehaviour
 
     public void ContinueGameButton()
     {
-        if (AppodealAds.Unity.Api.Appodeal.isLoaded(AppodealAds.Unity.Api.Appodeal.REWARDED_VIDEO))
+        if (Appodeal.isLoaded(Appodeal.REWARDED_VIDEO))
         {
             AddsManagerr.RewardName = "ContinueGameInLevels";
-            AppodealAds.Unity.Api.Appodeal.show(AppodealAds.Unity.Api.Appodeal.REWARDED_VIDEO);
+            Appodeal.show(Appodeal.REWARDED_VIDEO);
             ContinueGame();
         }
     }
