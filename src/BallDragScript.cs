@@ -137,10 +137,8 @@ public class BallDragScript : MonoBehaviour
             // direction (0, 2), force 2 and impulse (0, 4).
             float force = Mathf.Clamp(Mathf.Sqrt(Mathf.Pow(direction.x, 2) + Mathf.Pow(direction.y, 2)), -6.5f, 6.5f);
 
-            Vector2 ForceDirection = new Vector2(direction.x, direction.y);
-
             rb.isKinematic = false;
-            rb.AddForce(ForceDirection * force, ForceMode.Impulse);
+            rb.AddForce(direction * force, ForceMode.Impulse);
 
             dragPointParent.gameObject.SetActive(false);
 

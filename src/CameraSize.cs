@@ -10,12 +10,10 @@ public class CameraSize : MonoBehaviour
 
     void Awake()
     {
-        float YScreensRatio = (float)Screen.height / (float)Screen.width;
-        float FOV = YScreensRatio * 22.5098477f;
+        float YScreensRatio = (float)Screen.height / Screen.width;
 
-        float size = YScreensRatio * 10.1857061f;
-        TouchCoordinatesCamera.orthographicSize = size;
-        Camera.main.fieldOfView = FOV;
+        TouchCoordinatesCamera.orthographicSize = YScreensRatio * 10.1857061f;
+        Camera.main.fieldOfView = YScreensRatio * 22.5098477f;
 
     }
 }

@@ -14,13 +14,11 @@ public class LMCameraMove : MonoBehaviour
     public bool tutorMove;
     void Start()
     {     
-        float YScreensRatio = ((float)Screen.height / (float)Screen.width);
-        float fieldOfView = YScreensRatio * 18f;
-        float orthoSize = YScreensRatio * 8.863253f;
+        float YScreensRatio = (float)Screen.height / Screen.width;
 
-        TouchCoordinatesCamera.orthographicSize = orthoSize;
+        TouchCoordinatesCamera.orthographicSize = YScreensRatio * 8.863253f;
 
-        Camera.main.fieldOfView = fieldOfView;
+        Camera.main.fieldOfView = YScreensRatio * 18f;
 
         BallManager = GetComponent<BallManager>();
         

@@ -58,7 +58,7 @@ public class MenuUI : MonoBehaviour
 
     void Start()
     {
-        balloonGameName.transform.parent = null;
+        balloonGameName.parent = null;
 
         tutorWasShown = PlayerPrefs.GetInt("tutorWasShown");
 
@@ -94,7 +94,7 @@ public class MenuUI : MonoBehaviour
         {
             balloonGameName.gameObject.SetActive(true);
         }
-        balloonGameName.transform.Rotate(0, 0, -80 * Time.deltaTime);
+        balloonGameName.Rotate(0, 0, -80 * Time.deltaTime);
     }
 
     public void LevelScrollActive()

@@ -71,7 +71,7 @@ public class NeedleEjection : MonoBehaviour
             {
                 if (needles[i].transform.position.y <= Camera.main.transform.position.y - 20)
                 {
-                    Destroy(needles[i].gameObject);
+                    Destroy(needles[i]);
                 }
             }
         }

@@ -116,7 +116,7 @@ public class PresentTimeSystem : MonoBehaviour
                 PlayerPrefs.SetInt("giftReady", giftReady);
             }
 
-            // Display time format/// 08:00:00 hears:minutes:seconds
+            // Display time format/// 08:00:00 hours:minutes:seconds
             seconds -= Time.deltaTime;
             // Display seconds
             if (seconds < 10)

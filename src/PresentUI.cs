@@ -40,7 +40,7 @@ public class PresentUI : MonoBehaviour
             // With a prefab named PresTimeSystem, Unity names the copy PresTimeSystem(Clone), the
             // name the Find above looks for. Later scene loads therefore reuse it instead of
             // starting a second timer.
-            gift = Instantiate(PresTimeSystem, Vector3.zero, Quaternion.identity) as GameObject;
+            gift = Instantiate(PresTimeSystem, Vector3.zero, Quaternion.identity);
             timeSystem = gift.GetComponent<PresentTimeSystem>();
             // Kept across scene loads so the countdown keeps running while other scenes are open.
             DontDestroyOnLoad(gift);
@@ -100,7 +100,7 @@ public class PresentUI : MonoBehaviour
         // countdown.
         timeSystem.resetTimer();
 
-        GameObject coinsEffect = Instantiate(CoinsPart, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject coinsEffect = Instantiate(CoinsPart, Vector3.zero, Quaternion.identity);
         // The effect's sound follows the stored soundsVolume setting.
         coinsEffect.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("soundsVolume");
 

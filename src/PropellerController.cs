@@ -81,7 +81,7 @@ public class PropellerController : MonoBehaviour, IPointerDownHandler, IPointerU
         // moves the instrument 12 units.
         float k = Screen.height / 1280f;
         float YSensConst = 12f / 1280f / k;
-        float YScreensRatio = (float)Screen.height / (float)Screen.width;
+        float YScreensRatio = (float)Screen.height / Screen.width;
         sensitivity = YSensConst * YScreensRatio * SettingsScript.sensitivityRatio;
     }
 

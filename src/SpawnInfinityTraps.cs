@@ -135,7 +135,7 @@ public class SpawnInfinityTraps : MonoBehaviour
                 {
                     int r2 = Random.Range(0, 2);
                     if (r2 == 0) Instantiate(FireBall2Prefab, new Vector2(Random.Range(-9f, 9f), FireBalls[fireballID-1].transform.position.y + delatbtwfireballs), Quaternion.identity);
-                    else Instantiate(FireBall3Prefab, new Vector2(Random.Range(-9f, 9f), FireBalls[fireballID - 1].transform.position.y + delatbtwfireballs), Quaternion.identity); ;
+                    else Instantiate(FireBall3Prefab, new Vector2(Random.Range(-9f, 9f), FireBalls[fireballID - 1].transform.position.y + delatbtwfireballs), Quaternion.identity);
                 }
                 else
                 {

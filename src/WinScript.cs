@@ -42,10 +42,10 @@ public class WinScript : MonoBehaviour
         yield return new WaitForSeconds(0.7f);
         for (int i = 0; i < StarsManager.LevelsStarsCount[LevelSystem.LevelNum]; i++)
         {
-            GetComponent<LMGameUI>().buttonsSource.clip = (GetComponent<LMGameUI>().clips[4]);
+            GetComponent<LMGameUI>().buttonsSource.clip = GetComponent<LMGameUI>().clips[4];
             GetComponent<LMGameUI>().buttonsSource.Play();
             Stars[i].GetComponent<Animation>().Play();
-            Stars[i].GetComponent<Image>().sprite = (StarState[1]);
+            Stars[i].GetComponent<Image>().sprite = StarState[1];
             yield return new WaitForSeconds(0.7f);
         }
     }
