@@ -36,6 +36,6 @@ public class AdsUICtrl : MonoBehaviour
         AddsManagerr.RewardName = "GetCoinsInBalloons";
         Appodeal.show(Appodeal.REWARDED_VIDEO);
         GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-        GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+        GetCoinsForVideoBut.transform.localScale = Vector3.one;
     }
 }

@@ -94,7 +94,7 @@ public class BallonsManager : MonoBehaviour
             {
                 if (bought[i] == 0)
                 {
-                    ballons[i].GetComponent<MeshRenderer>().material.color = new Color(0f, 0f, 0f);
+                    ballons[i].GetComponent<MeshRenderer>().material.color = Color.black;
                 }
                 else
                 {
@@ -105,7 +105,7 @@ public class BallonsManager : MonoBehaviour
             {
                 if (bought[i] == 0)
                 {
-                    ballons[i].GetComponent<MeshRenderer>().material.color = new Color(0f, 0f, 0f);
+                    ballons[i].GetComponent<MeshRenderer>().material.color = Color.black;
                 }
                 else
                 {
@@ -116,11 +116,11 @@ public class BallonsManager : MonoBehaviour
             {
                 if (bought[i] == 0)
                 {
-                    ballons[i].GetComponent<MeshRenderer>().material.color = new Color(0f, 0f, 0f);
+                    ballons[i].GetComponent<MeshRenderer>().material.color = Color.black;
                 }
                 else
                 {
-                    ballons[i].GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                    ballons[i].GetComponent<MeshRenderer>().material.color = Color.white;
                 }
             }
         }
@@ -257,7 +257,7 @@ public class BallonsManager : MonoBehaviour
                         BallonForScorePrice[1].text = null;
                         ballNum = 1;
                         PlayerPrefs.SetInt("ballNum", ballNum);
-                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                         bought[1] = 1;
                         PlayerPrefs.SetInt("bought[1]", bought[1]);
                     }
@@ -268,7 +268,7 @@ public class BallonsManager : MonoBehaviour
                         MissionsText.text = LangsInMenu.MissionsTexts[MyLangSystem.langNum][0] + PlayerPrefs.GetInt("maxScore");
                         MissionsPanel.SetActive(true);
                         GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-                        GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+                        GetCoinsForVideoBut.transform.localScale = Vector3.one;
                     }
                 }
                 else if (hit.collider.gameObject.name == "Ball3")
@@ -297,7 +297,7 @@ public class BallonsManager : MonoBehaviour
                         BallonForScorePrice[2].text = null;
                         ballNum = 2;
                         PlayerPrefs.SetInt("ballNum", ballNum);
-                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                         bought[2] = 1;
                         PlayerPrefs.SetInt("bought[2]", bought[2]);
                     }
@@ -308,7 +308,7 @@ public class BallonsManager : MonoBehaviour
                         MissionsText.text = LangsInMenu.MissionsTexts[MyLangSystem.langNum][1] + PlayerPrefs.GetInt("maxScore");
                         MissionsPanel.SetActive(true);
                         GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-                        GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+                        GetCoinsForVideoBut.transform.localScale = Vector3.one;
                     }
                 }
                 else if (hit.collider.gameObject.name == "BallonPing")
@@ -337,7 +337,7 @@ public class BallonsManager : MonoBehaviour
                         BallonForScorePrice[3].text = null;
                         ballNum = 3;
                         PlayerPrefs.SetInt("ballNum", ballNum);
-                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                         bought[3] = 1;
                         PlayerPrefs.SetInt("bought[3]", bought[3]);
                     }
@@ -348,7 +348,7 @@ public class BallonsManager : MonoBehaviour
                         MissionsText.text = LangsInMenu.MissionsTexts[MyLangSystem.langNum][2] + PlayerPrefs.GetInt("maxScore");
                         MissionsPanel.SetActive(true);
                         GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-                        GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+                        GetCoinsForVideoBut.transform.localScale = Vector3.one;
                     }
                 }
                 else if (hit.collider.gameObject.name == "BallonEggplant")
@@ -377,7 +377,7 @@ public class BallonsManager : MonoBehaviour
                         BallonForScorePrice[4].text = null;
                         ballNum = 4;
                         PlayerPrefs.SetInt("ballNum", ballNum);
-                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                         bought[4] = 1;
                         PlayerPrefs.SetInt("bought[4]", bought[4]);
                     }
@@ -388,7 +388,7 @@ public class BallonsManager : MonoBehaviour
                         MissionsText.text = LangsInMenu.MissionsTexts[MyLangSystem.langNum][3] + PlayerPrefs.GetInt("maxScore");
                         MissionsPanel.SetActive(true);
                         GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-                        GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+                        GetCoinsForVideoBut.transform.localScale = Vector3.one;
                     }
                 }
                 else if (hit.collider.gameObject.name == "BallonFlower")
@@ -417,7 +417,7 @@ public class BallonsManager : MonoBehaviour
                         BallonForScorePrice[5].text = null;
                         ballNum = 5;
                         PlayerPrefs.SetInt("ballNum", ballNum);
-                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                         bought[5] = 1;
                         PlayerPrefs.SetInt("bought[5]", bought[5]);
                     }
@@ -428,7 +428,7 @@ public class BallonsManager : MonoBehaviour
                         MissionsText.text = LangsInMenu.MissionsTexts[MyLangSystem.langNum][4] + PlayerPrefs.GetInt("maxScore");
                         MissionsPanel.SetActive(true);
                         GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-                        GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+                        GetCoinsForVideoBut.transform.localScale = Vector3.one;
                     }
                 }
                 else if (hit.collider.gameObject.name == "BallonHeart")
@@ -456,7 +456,7 @@ public class BallonsManager : MonoBehaviour
                         }
                         ballNum = 6;
                         PlayerPrefs.SetInt("ballNum", ballNum);
-                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                         bought[6] = 1;
                         PlayerPrefs.SetInt("bought[6]", bought[6]);
                     }
@@ -467,7 +467,7 @@ public class BallonsManager : MonoBehaviour
                         MissionsText.text = LangsInMenu.MissionsTexts[MyLangSystem.langNum][5] + PlayerPrefs.GetInt("playedCount") + "/30";
                         MissionsPanel.SetActive(true);
                         GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-                        GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+                        GetCoinsForVideoBut.transform.localScale = Vector3.one;
                     }
                 }
                 else if (hit.collider.gameObject.name == "BallonMouse")
@@ -495,7 +495,7 @@ public class BallonsManager : MonoBehaviour
                         }
                         ballNum = 7;
                         PlayerPrefs.SetInt("ballNum", ballNum);
-                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                         bought[7] = 1;
                         PlayerPrefs.SetInt("bought[7]", bought[7]);
                     }
@@ -506,7 +506,7 @@ public class BallonsManager : MonoBehaviour
                         MissionsText.text = LangsInMenu.MissionsTexts[MyLangSystem.langNum][6] + PlayerPrefs.GetInt("KilledByNeedleTotal") + "/12";
                         MissionsPanel.SetActive(true);
                         GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-                        GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+                        GetCoinsForVideoBut.transform.localScale = Vector3.one;
                     }
                 }
                 else if (hit.collider.gameObject.name == "BallonTooth")
@@ -545,7 +545,7 @@ public class BallonsManager : MonoBehaviour
                         MissionsText.text = LangsInMenu.MissionsTexts[MyLangSystem.langNum][7] + PlayerPrefs.GetInt("KilledByFireballTotal") + "/50";
                         MissionsPanel.SetActive(true);
                         GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-                        GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+                        GetCoinsForVideoBut.transform.localScale = Vector3.one;
                     }
                 }
                 else if (hit.collider.gameObject.name == "BallonBee")
@@ -573,7 +573,7 @@ public class BallonsManager : MonoBehaviour
                         }
                         ballNum = 9;
                         PlayerPrefs.SetInt("ballNum", ballNum);
-                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                         bought[9] = 1;
                         PlayerPrefs.SetInt("bought[9]", bought[9]);
                     }
@@ -584,7 +584,7 @@ public class BallonsManager : MonoBehaviour
                         MissionsText.text = LangsInMenu.MissionsTexts[MyLangSystem.langNum][8] + PlayerPrefs.GetInt("KilledByBirdTotal") + "/15";
                         MissionsPanel.SetActive(true);
                         GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-                        GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+                        GetCoinsForVideoBut.transform.localScale = Vector3.one;
                     }
                 }
                 else if (hit.collider.gameObject.name == "BallonChiken")
@@ -612,7 +612,7 @@ public class BallonsManager : MonoBehaviour
                         }
                         ballNum = 10;
                         PlayerPrefs.SetInt("ballNum", ballNum);
-                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                         bought[10] = 1;
                         PlayerPrefs.SetInt("bought[10]", bought[10]);
                     }
@@ -623,7 +623,7 @@ public class BallonsManager : MonoBehaviour
                         MissionsText.text = LangsInMenu.MissionsTexts[MyLangSystem.langNum][9] + PlayerPrefs.GetInt("KilledBirdCountTotal") + "/50";
                         MissionsPanel.SetActive(true);
                         GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-                        GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+                        GetCoinsForVideoBut.transform.localScale = Vector3.one;
                     }
                 }
                 else if (hit.collider.gameObject.name == "BallonBull")
@@ -651,7 +651,7 @@ public class BallonsManager : MonoBehaviour
                         }
                         ballNum = 11;
                         PlayerPrefs.SetInt("ballNum", ballNum);
-                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                         bought[11] = 1;
                         PlayerPrefs.SetInt("bought[11]", bought[11]);
                     }
@@ -662,7 +662,7 @@ public class BallonsManager : MonoBehaviour
                         MissionsText.text = LangsInMenu.MissionsTexts[MyLangSystem.langNum][10] + PlayerPrefs.GetInt("KilledBirdMaxCountInOneGame") + "/20";
                         MissionsPanel.SetActive(true);
                         GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-                        GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+                        GetCoinsForVideoBut.transform.localScale = Vector3.one;
                     }
                 }
                 else if (hit.collider.gameObject.name == "BallonLight")
@@ -701,7 +701,7 @@ public class BallonsManager : MonoBehaviour
                         MissionsText.text = LangsInMenu.MissionsTexts[MyLangSystem.langNum][11] + PlayerPrefs.GetInt("YSFCountTotal") + "/30";
                         MissionsPanel.SetActive(true);
                         GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-                        GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+                        GetCoinsForVideoBut.transform.localScale = Vector3.one;
                     }
                 }
                 else if (hit.collider.gameObject.name == "BallonDollar")
@@ -729,7 +729,7 @@ public class BallonsManager : MonoBehaviour
                         }
                         ballNum = 13;
                         PlayerPrefs.SetInt("ballNum", ballNum);
-                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                        hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                         bought[13] = 1;
                         PlayerPrefs.SetInt("bought[13]", bought[13]);
                     }
@@ -740,7 +740,7 @@ public class BallonsManager : MonoBehaviour
                         MissionsText.text = LangsInMenu.MissionsTexts[MyLangSystem.langNum][12] + PlayerPrefs.GetInt("YSFCountInOneGame") + "/10";
                         MissionsPanel.SetActive(true);
                         GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-                        GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+                        GetCoinsForVideoBut.transform.localScale = Vector3.one;
                     }
                 }
                 //for cristals
@@ -756,7 +756,7 @@ public class BallonsManager : MonoBehaviour
                             forCristalPrices[0].SetActive(false);
                             ballNum = 14;
                             PlayerPrefs.SetInt("ballNum", ballNum);
-                            hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                            hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                             bought[14] = 1;
                             PlayerPrefs.SetInt("bought[14]", bought[14]);
                             MoneyScript.intCristals -= 93;
@@ -797,7 +797,7 @@ public class BallonsManager : MonoBehaviour
                             forCristalPrices[1].SetActive(false);
                             ballNum = 15;
                             PlayerPrefs.SetInt("ballNum", ballNum);
-                            hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                            hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                             bought[15] = 1;
                             PlayerPrefs.SetInt("bought[15]", bought[15]);
                             MoneyScript.intCristals -= 71;
@@ -838,7 +838,7 @@ public class BallonsManager : MonoBehaviour
                             forCristalPrices[2].SetActive(false);
                             ballNum = 16;
                             PlayerPrefs.SetInt("ballNum", ballNum);
-                            hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                            hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                             bought[16] = 1;
                             PlayerPrefs.SetInt("bought[16]", bought[16]);
                             MoneyScript.intCristals -= 123;
@@ -879,7 +879,7 @@ public class BallonsManager : MonoBehaviour
                             forCristalPrices[3].SetActive(false);
                             ballNum = 17;
                             PlayerPrefs.SetInt("ballNum", ballNum);
-                            hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                            hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                             bought[17] = 1;
                             PlayerPrefs.SetInt("bought[17]", bought[17]);
                             MoneyScript.intCristals -= 157;
@@ -920,7 +920,7 @@ public class BallonsManager : MonoBehaviour
 
                             ballNum = 18;
                             PlayerPrefs.SetInt("ballNum", ballNum);
-                            hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                            hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                             bought[18] = 1;
                             PlayerPrefs.SetInt("bought[18]", bought[18]);
 
@@ -932,7 +932,7 @@ public class BallonsManager : MonoBehaviour
                             AddsManagerr.RewardName = "GetClockBalloon";
                             MissionsPanel.SetActive(true);
                             GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-                            GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+                            GetCoinsForVideoBut.transform.localScale = Vector3.one;
                             VideoReward = true;
                         }
                     }
@@ -955,7 +955,7 @@ public class BallonsManager : MonoBehaviour
 
                             ballNum = 19;
                             PlayerPrefs.SetInt("ballNum", ballNum);
-                            hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                            hit.collider.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
                             bought[19] = 1;
                             PlayerPrefs.SetInt("bought[19]", bought[19]);
 
@@ -967,7 +967,7 @@ public class BallonsManager : MonoBehaviour
                             AddsManagerr.RewardName = "GetCloudBalloon";
                             MissionsPanel.SetActive(true);
                             GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-                            GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+                            GetCoinsForVideoBut.transform.localScale = Vector3.one;
                             VideoReward = true;
                         }
                     }
@@ -994,7 +994,7 @@ public class BallonsManager : MonoBehaviour
                             ballons[20].SetActive(true);
                             ballNum = 20;
                             PlayerPrefs.SetInt("ballNum", ballNum);
-                            ballons[20].GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                            ballons[20].GetComponent<MeshRenderer>().material.color = Color.white;
                             bought[20] = 1;
                             PlayerPrefs.SetInt("bought[20]", bought[20]);
                             MoneyScript.intCristals -= 60;
@@ -1045,7 +1045,7 @@ public class BallonsManager : MonoBehaviour
                             ballons[21].SetActive(true);
                             ballNum = 21;
                             PlayerPrefs.SetInt("ballNum", ballNum);
-                            ballons[21].GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f);
+                            ballons[21].GetComponent<MeshRenderer>().material.color = Color.white;
                             bought[21] = 1;
                             PlayerPrefs.SetInt("bought[21]", bought[21]);
                             MoneyScript.intCristals -= 90;
@@ -1133,7 +1133,7 @@ public class BallonsManager : MonoBehaviour
         MissionsText.text = null;
         VideoReward = false;
         GetCoinsForVideoBut.GetComponent<Animation>().Stop();
-        GetCoinsForVideoBut.transform.localScale = new Vector3(1, 1, 1);
+        GetCoinsForVideoBut.transform.localScale = Vector3.one;
     }
 
     public void WatchVideoBalloons()

@@ -39,14 +39,14 @@ public class InstrumentManager : MonoBehaviour
 		boughtCheck();
 		toolsAdsWatchCountCheck();
 		for(int i = 1; i < bought.Length;i++){
-			if(bought[i] == 1){toolMats[i].color = new Color(1f,1f,1f);}
-			else {toolMats[i].color = new Color(0f,0f,0f);}
+			if(bought[i] == 1){toolMats[i].color = Color.white;}
+			else {toolMats[i].color = Color.black;}
 		}
 		if(bought[2] == 1){
-			toolMats[5].color = new Color(1f,1f,1f);
+			toolMats[5].color = Color.white;
 		}
 		else {
-			toolMats[5].color = new Color(0f,0f,0f);
+			toolMats[5].color = Color.black;
 		}
 	}
 	void Start(){
@@ -87,7 +87,7 @@ public class InstrumentManager : MonoBehaviour
 					instrSelectedImg.gameObject.SetActive(false);
 					ClosePrices();
 					GetCoinsBut.GetComponent<Animation>().Stop();
-					GetCoinsBut.transform.localScale = new Vector3(1f,1f,1f);
+					GetCoinsBut.transform.localScale = Vector3.one;
     			}
     			else {
     				SelectBut.SetActive(false);
@@ -99,14 +99,14 @@ public class InstrumentManager : MonoBehaviour
 							Prices[0].transform.GetChild(Prices[0].transform.childCount - 1).gameObject.SetActive(false); //isn't loaded video
 							if(GetCoinsBut.GetComponent<Animation>().isPlaying){
 									GetCoinsBut.GetComponent<Animation>().Stop();
-									GetCoinsBut.transform.localScale = new Vector3(1f,1f,1f);
+									GetCoinsBut.transform.localScale = Vector3.one;
 							}
     					}
 						else if(toolsAdsWatchCount[0] < 5 && MoneyScript.intCristals >= 85){
 							Prices[0].transform.GetChild(Prices[0].transform.childCount - 3).gameObject.SetActive(false);
 							if(GetCoinsBut.GetComponent<Animation>().isPlaying){
 									GetCoinsBut.GetComponent<Animation>().Stop();
-									GetCoinsBut.transform.localScale = new Vector3(1f,1f,1f);
+									GetCoinsBut.transform.localScale = Vector3.one;
 							}
 							if(Appodeal.isLoaded(Appodeal.REWARDED_VIDEO)){
 								Prices[0].transform.GetChild(Prices[0].transform.childCount - 2).gameObject.SetActive(true); //watch button
@@ -150,14 +150,14 @@ public class InstrumentManager : MonoBehaviour
 							Prices[1].transform.GetChild(Prices[1].transform.childCount - 1).gameObject.SetActive(false); //isn't loaded video
 							if(GetCoinsBut.GetComponent<Animation>().isPlaying){
 									GetCoinsBut.GetComponent<Animation>().Stop();
-									GetCoinsBut.transform.localScale = new Vector3(1f,1f,1f);
+									GetCoinsBut.transform.localScale = Vector3.one;
 							}
 						}
 						else if(toolsAdsWatchCount[1] < 5 && MoneyScript.intCristals >= 90){
 							Prices[1].transform.GetChild(Prices[1].transform.childCount - 3).gameObject.SetActive(false);
 							if(GetCoinsBut.GetComponent<Animation>().isPlaying){
 									GetCoinsBut.GetComponent<Animation>().Stop();
-									GetCoinsBut.transform.localScale = new Vector3(1f,1f,1f);
+									GetCoinsBut.transform.localScale = Vector3.one;
 							}
 
 							if(Appodeal.isLoaded(Appodeal.REWARDED_VIDEO)){
@@ -198,7 +198,7 @@ public class InstrumentManager : MonoBehaviour
     				else if(SnapScrollingShopInstuments.selectedInstID == 3){
     					if(GetCoinsBut.GetComponent<Animation>().isPlaying){
     						GetCoinsBut.GetComponent<Animation>().Stop();
-							GetCoinsBut.transform.localScale = new Vector3(1f,1f,1f);
+							GetCoinsBut.transform.localScale = Vector3.one;
     					}
     					if(LevelsManager.UnlockedLevels >= 5){
     						Prices[2].transform.GetChild(0).gameObject.SetActive(true);
@@ -219,7 +219,7 @@ public class InstrumentManager : MonoBehaviour
 							if (GetCoinsBut.GetComponent<Animation>().isPlaying)
 							{
 								GetCoinsBut.GetComponent<Animation>().Stop();
-								GetCoinsBut.transform.localScale = new Vector3(1f, 1f, 1f);
+								GetCoinsBut.transform.localScale = Vector3.one;
 							}
 						}
 						else if (toolsAdsWatchCount[2] < 8 && MoneyScript.intCristals >= 140)
@@ -228,7 +228,7 @@ public class InstrumentManager : MonoBehaviour
 							if (GetCoinsBut.GetComponent<Animation>().isPlaying)
 							{
 								GetCoinsBut.GetComponent<Animation>().Stop();
-								GetCoinsBut.transform.localScale = new Vector3(1f, 1f, 1f);
+								GetCoinsBut.transform.localScale = Vector3.one;
 							}
 							if(Appodeal.isLoaded(Appodeal.REWARDED_VIDEO)){
 								Prices[3].transform.GetChild(Prices[3].transform.childCount - 2).gameObject.SetActive(true); //watch button
@@ -278,7 +278,7 @@ public class InstrumentManager : MonoBehaviour
     			SelectBut.SetActive(false);
     			ClosePrices();
 				GetCoinsBut.GetComponent<Animation>().Stop();
-					GetCoinsBut.transform.localScale = new Vector3(1f,1f,1f);
+					GetCoinsBut.transform.localScale = Vector3.one;
     		}
     	}
     }
@@ -289,9 +289,9 @@ public class InstrumentManager : MonoBehaviour
 		PlayerPrefs.SetInt("instrumentNum",instrumentNum);
 		bought[SnapScrollingShopInstuments.selectedInstID] = 1;
 		PlayerPrefs.SetInt("bought"+SnapScrollingShopInstuments.selectedInstID.ToString(),bought[SnapScrollingShopInstuments.selectedInstID]);
-		toolMats[SnapScrollingShopInstuments.selectedInstID].color = new Color(1f,1f,1f);
+		toolMats[SnapScrollingShopInstuments.selectedInstID].color = Color.white;
 		if(SnapScrollingShopInstuments.selectedInstID == 2){
-			toolMats[5].color = new Color(1f,1f,1f);
+			toolMats[5].color = Color.white;
 		}
 		if(SnapScrollingShopInstuments.selectedInstID == 1){
 			MoneyScript.intCristals -= 85;PlayerPrefs.SetInt("intCristals",MoneyScript.intCristals);
@@ -321,7 +321,7 @@ public class InstrumentManager : MonoBehaviour
 		selectClickAudio.clip = clickAudios[0];
 		selectClickAudio.Play();
 		GetCoinsBut.GetComponent<Animation>().Stop();
-		GetCoinsBut.transform.localScale = new Vector3(1f,1f,1f);
+		GetCoinsBut.transform.localScale = Vector3.one;
 	}
 	public void ShowRewardedVideo(){
 		if(SnapScrollingShopInstuments.selectedInstID == 1){

@@ -50,7 +50,7 @@ public class LocationsManager : MonoBehaviour
         {
             if (bought[i] == 1)
             {
-                Locations[i].GetComponent<Image>().color = new Color(1, 1, 1, 1);
+                Locations[i].GetComponent<Image>().color = Color.white;
                 Locations[i].transform.GetChild(0).gameObject.SetActive(false);
             }
             else
@@ -78,7 +78,7 @@ public class LocationsManager : MonoBehaviour
             if(GetCoinsBut.GetComponent<Animation>().isPlaying)
             {
                 GetCoinsBut.GetComponent<Animation>().Stop();
-                GetCoinsBut.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                GetCoinsBut.transform.localScale = Vector3.one;
             }
         }
         else
@@ -91,7 +91,7 @@ public class LocationsManager : MonoBehaviour
                 if (GetCoinsBut.GetComponent<Animation>().isPlaying)
                 {
                     GetCoinsBut.GetComponent<Animation>().Stop();
-                    GetCoinsBut.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                    GetCoinsBut.transform.localScale = Vector3.one;
                 }
             }
             else
@@ -104,7 +104,7 @@ public class LocationsManager : MonoBehaviour
                         if (GetCoinsBut.GetComponent<Animation>().isPlaying)
                         {
                             GetCoinsBut.GetComponent<Animation>().Stop();
-                            GetCoinsBut.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                            GetCoinsBut.transform.localScale = Vector3.one;
                         }
                         Prices[scrollingLocations.selectedLocID - 1].transform.GetChild(Prices[scrollingLocations.selectedLocID - 1].transform.childCount - 1).gameObject.SetActive(false);
                         Prices[scrollingLocations.selectedLocID-1].transform.GetChild(Prices[scrollingLocations.selectedLocID - 1].transform.childCount - 2).gameObject.SetActive(true);
@@ -126,7 +126,7 @@ public class LocationsManager : MonoBehaviour
                         if (GetCoinsBut.GetComponent<Animation>().isPlaying)
                         {
                             GetCoinsBut.GetComponent<Animation>().Stop();
-                            GetCoinsBut.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                            GetCoinsBut.transform.localScale = Vector3.one;
                         }
                         Prices[scrollingLocations.selectedLocID - 1].transform.GetChild(Prices[scrollingLocations.selectedLocID - 1].transform.childCount - 1).gameObject.SetActive(false);
                         Prices[scrollingLocations.selectedLocID-1].transform.GetChild(Prices[scrollingLocations.selectedLocID - 1].transform.childCount - 2).gameObject.SetActive(true);
@@ -148,7 +148,7 @@ public class LocationsManager : MonoBehaviour
                         if (GetCoinsBut.GetComponent<Animation>().isPlaying)
                         {
                             GetCoinsBut.GetComponent<Animation>().Stop();
-                            GetCoinsBut.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                            GetCoinsBut.transform.localScale = Vector3.one;
                         }
                         Prices[scrollingLocations.selectedLocID - 1].transform.GetChild(Prices[scrollingLocations.selectedLocID - 1].transform.childCount - 1).gameObject.SetActive(false);
                         Prices[scrollingLocations.selectedLocID-1].transform.GetChild(Prices[scrollingLocations.selectedLocID - 1].transform.childCount - 2).gameObject.SetActive(true);
@@ -177,7 +177,7 @@ public class LocationsManager : MonoBehaviour
                         if (GetCoinsBut.GetComponent<Animation>().isPlaying)
                         {
                             GetCoinsBut.GetComponent<Animation>().Stop();
-                            GetCoinsBut.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                            GetCoinsBut.transform.localScale = Vector3.one;
                         }
                     }
                     else if (forestLocAdsWatchCount >= 10 && MoneyScript.intCristals < 110)
@@ -220,7 +220,7 @@ public class LocationsManager : MonoBehaviour
                         if (GetCoinsBut.GetComponent<Animation>().isPlaying)
                         {
                             GetCoinsBut.GetComponent<Animation>().Stop();
-                            GetCoinsBut.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                            GetCoinsBut.transform.localScale = Vector3.one;
                         }
                         if (Appodeal.isLoaded(Appodeal.REWARDED_VIDEO))
                         {
@@ -241,7 +241,7 @@ public class LocationsManager : MonoBehaviour
                     if (GetCoinsBut.GetComponent<Animation>().isPlaying)
                     {
                         GetCoinsBut.GetComponent<Animation>().Stop();
-                        GetCoinsBut.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                        GetCoinsBut.transform.localScale = Vector3.one;
                     }
                     if (Appodeal.isLoaded(Appodeal.INTERSTITIAL))
                     {
@@ -272,7 +272,7 @@ public class LocationsManager : MonoBehaviour
         if (GetCoinsBut.GetComponent<Animation>().isPlaying)
         {
             GetCoinsBut.GetComponent<Animation>().Stop();
-            GetCoinsBut.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+            GetCoinsBut.transform.localScale = Vector3.one;
         }
 
         AddsManagerr.RewardName = "ForestLocation";
@@ -290,7 +290,7 @@ public class LocationsManager : MonoBehaviour
         bought[scrollingLocations.selectedLocID] = 1;
         PlayerPrefs.SetInt("BoughtLoc" + scrollingLocations.selectedLocID.ToString(), bought[scrollingLocations.selectedLocID]);
 
-        Locations[scrollingLocations.selectedLocID].GetComponent<Image>().color = new Color(1, 1, 1, 1);
+        Locations[scrollingLocations.selectedLocID].GetComponent<Image>().color = Color.white;
         Locations[scrollingLocations.selectedLocID].transform.GetChild(0).gameObject.SetActive(false);
 
         if (scrollingLocations.selectedLocID == 1)
@@ -335,7 +335,7 @@ public class LocationsManager : MonoBehaviour
         bought[scrollingLocations.selectedLocID] = 1;
         PlayerPrefs.SetInt("BoughtLoc" + scrollingLocations.selectedLocID.ToString(), bought[scrollingLocations.selectedLocID]);
 
-        Locations[scrollingLocations.selectedLocID].GetComponent<Image>().color = new Color(1, 1, 1, 1);
+        Locations[scrollingLocations.selectedLocID].GetComponent<Image>().color = Color.white;
         Locations[scrollingLocations.selectedLocID].transform.GetChild(0).gameObject.SetActive(false);
     }
 }
