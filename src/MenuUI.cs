@@ -40,7 +40,7 @@ public class MenuUI : MonoBehaviour
         setScript.Awake();
 
         bgAudio = bgMusic.GetComponent<AudioSource>();
-        bgAudio.clip = bgClips[UnityEngine.Random.Range(0, 2)];
+        bgAudio.clip = bgClips[Random.Range(0, 2)];
         clickAudioS = canvas.GetComponent<AudioSource>();
 
         // The music kept from an earlier menu load gives way to this one's, so one track plays.
